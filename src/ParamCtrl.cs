@@ -27,8 +27,8 @@ public class ParamCtrl : MonoBehaviour
     GetBlendShapeList(smrFace, bsFace);
     GetBlendShapeIndex(bsFace);
 
-    idx_Eye = fDat[(int)FaceList.fEnum.eye_Blk].Idx;
-    idx_Mayu = fDat[(int)FaceList.fEnum.mayu_02_R].Idx;
+    idx_Eye = fDat[(int)FaceList.fEnum.eye_Close].Idx;
+    idx_Mayu = fDat[(int)FaceList.fEnum.brw_Fun].Idx;
   }
 
   private void LateUpdate()
@@ -58,7 +58,7 @@ public class ParamCtrl : MonoBehaviour
   /// <param name="bsList">Bs list.</param>
   public void GetBlendShapeIndex(string[] bsList)
   {
-    int cnt = (int)FaceList.fEnum.max;
+    int cnt = (int)FaceList.fEnum.MAX_NUM;
     for (int i = 0; i < cnt; i++)
     {
       fDat[i] = new FaceList.faceDat();

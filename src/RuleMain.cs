@@ -9,7 +9,7 @@ using UnityEngine.InputSystem;
 public class RuleMain : MonoBehaviour {
     [SerializeField] private GameObject goTitle;                    //GO_画面名称
     /// <summary>
-    /// Indexed by Rule_Mode value; DispChange activates only the element whose index equals the
+    /// Indexed by CommDef.Rule value; DispChange activates only the element whose index equals the
     /// requested mode.
     /// </summary>
     [SerializeField] private GameObject[] goPage = new GameObject[3];       //ページオブジェ
@@ -60,7 +60,7 @@ public class RuleMain : MonoBehaviour {
     //***************************************************************************
     #region DispProc
     public void DispProc(int mode) {
-        gc.SetGameState((int)State.RuleMain);
+        gc.SetGameState((int)CommDef.Gstat.Rule);
         gc.Change_UI();
         DispChange(mode);
     }
@@ -75,7 +75,7 @@ public class RuleMain : MonoBehaviour {
         DOVirtual.DelayedCall(0.5f, () => {
             // Recording RuleMain as the previous state makes HomeDispMain's CleanUpProc call
             // CloseProc on these pages.
-            gc.SetGameStateMae((int)State.RuleMain);
+            gc.SetGameStateMae((int)CommDef.Gstat.Rule);
             gc.HomeDispMain(false);
         });
     }
@@ -88,9 +88,9 @@ public class RuleMain : MonoBehaviour {
         // Maps the page to a key-display mode; any unknown mode falls back to the kana mode, the
         // same as the kana list.
         rlMode = mode switch {
-            (int)Rule_Mode.KantenRule   => (int)KeyMode.rule,
-            (int)Rule_Mode.GengaPractice=> (int)KeyMode.qestion,
-            (int)Rule_Mode.KanaList     => (int)KeyMode.kana,
+            (int)CommDef.Rule.R1   => (int)KeyMode.rule,
+            (int)CommDef.Rule.R2=> (int)KeyMode.qestion,
+            (int)CommDef.Rule.R3     => (int)KeyMode.kana,
             _       => (int)KeyMode.kana
         };
         for(int i =0;i<goPage.Length;i++) {
@@ -99,10 +99,10 @@ public class RuleMain : MonoBehaviour {
         // mode also indexes strTitle, so it must stay in 0..2 or this throws.
         txtTitle.text = strTitle[mode];
         kd.SetMode(rlMode);
-        if(mode.Equals((int)Rule_Mode.KantenRule)) {
+        if(mode.Equals((int)CommDef.Rule.R1)) {
             hrfHide.SetActive(true);
         }
-        else if(mode.Equals((int)Rule_Mode.GengaPractice)) {
+        else if(mode.Equals((int)CommDef.Rule.R2)) {
             hrfHide.SetActive(false);
             r2.DispChange_R2();
         }

@@ -98,7 +98,7 @@ public class Rule_3 : MonoBehaviour {
         // list appears 3 s after that.
         kp.SetBootMode(1);
         doll.Disp(true,0);						                            //テガタドールの表示
-		doll.Set_ToSend((int)WhichDoll.Plate);			                    //テガタドールの種類を送信
+		doll.Set_ToSend((int)CommDef.GgSend.Rule3);			                    //テガタドールの種類を送信
         //-------------------------------------------|
         //DoTween
         var seq = DOTween.Sequence();
@@ -382,9 +382,10 @@ public class Rule_3 : MonoBehaviour {
 		gc.sp.PlayEffect_Gui("gui",4);
 		gen.Genga_Progress(gL_Idx);
 		gL_Idx++;
-		// The correct-answer effect plays once the last picture matches; gL_Idx is not reset here,
-		// so further input before a kana change would go past the end of genList.
+		// The correct-answer effect plays once the last picture matches; gL_Idx restarts at 0 so
+		// the same kana can be signalled again.
 		if(gL_Idx.Equals(genList.Count)) {			                //(正解)
+			gL_Idx = 0;
 			gc.sp.PlayEffect_Eff("ans",1); 
 			DOVirtual.DelayedCall(0.5f,()=>{
 				gc.mdlc.DoMotionV2(0,true);

@@ -24,9 +24,10 @@ public class SaveUty
     {
         public override Type BindToType(string assemblyName, string typeName)
         {
-            // Only these two save classes may be built from file data; any other type name throws.
+            // Only these three save classes may be built from file data; any other type name throws.
             if (typeName == typeof(SaveManager1.SaveData).FullName) return typeof(SaveManager1.SaveData);
             if (typeName == typeof(svmArm.SaveData).FullName) return typeof(svmArm.SaveData);
+            if (typeName == typeof(svmJsk.SaveData).FullName) return typeof(svmJsk.SaveData);
             throw new SerializationException("Unexpected type in save data: " + typeName);
         }
     }

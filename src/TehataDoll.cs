@@ -358,7 +358,7 @@ public class TehataDoll : MonoBehaviour
     if (!dicGg.TryGetValue(tk, out xxx))
     {
       // Unlisted combinations give the NON code instead of failing.
-      xxx = (int)saveCtrl.GGTEHATA.NON;
+      xxx = (int)CommDef.Gg.Empty;
     }
     return xxx;
   }
@@ -375,23 +375,23 @@ public class TehataDoll : MonoBehaviour
   {
     // Keys are "right-left"; Add throws on a duplicate key, so every pair must be unique.
     dicGg = new Dictionary<string, int>();
-    dicGg.Add(Make_ListKey(0, 0), (int)saveCtrl.GGTEHATA.GiveUp);
-    dicGg.Add(Make_ListKey(2, 2), (int)saveCtrl.GGTEHATA.Bug);
-    dicGg.Add(Make_ListKey(4, 0), (int)saveCtrl.GGTEHATA.Cut);
-    dicGg.Add(Make_ListKey(0, 4), (int)saveCtrl.GGTEHATA.Erace);
-    dicGg.Add(Make_ListKey(1, 3), (int)saveCtrl.GGTEHATA.Fly);
-    dicGg.Add(Make_ListKey(3, 1), (int)saveCtrl.GGTEHATA.Wire);
-    dicGg.Add(Make_ListKey(5, 5), (int)saveCtrl.GGTEHATA.Cross);
-    dicGg.Add(Make_ListKey(2, 9), (int)saveCtrl.GGTEHATA.Anitanin);
-    dicGg.Add(Make_ListKey(4, 2), (int)saveCtrl.GGTEHATA.Squiggle);
-    dicGg.Add(Make_ListKey(2, 0), (int)saveCtrl.GGTEHATA.Sameasabove);
-    dicGg.Add(Make_ListKey(2, 8), (int)saveCtrl.GGTEHATA.Plus);
-    dicGg.Add(Make_ListKey(3, 3), (int)saveCtrl.GGTEHATA.Solidus);
-    dicGg.Add(Make_ListKey(6, 6), (int)saveCtrl.GGTEHATA.Ku);
-    dicGg.Add(Make_ListKey(4, 4), (int)saveCtrl.GGTEHATA.Debossed);
-    dicGg.Add(Make_ListKey(0, 3), (int)saveCtrl.GGTEHATA.Fukidashi);
-    dicGg.Add(Make_ListKey(3, 0), (int)saveCtrl.GGTEHATA.Speed);
-    dicGg.Add(Make_ListKey(10, 0), (int)saveCtrl.GGTEHATA.EraseSignal);
+    dicGg.Add(Make_ListKey(0, 0), (int)CommDef.Gg.Def);
+    dicGg.Add(Make_ListKey(2, 2), (int)CommDef.Gg.No1);
+    dicGg.Add(Make_ListKey(4, 0), (int)CommDef.Gg.No2);
+    dicGg.Add(Make_ListKey(0, 4), (int)CommDef.Gg.No2R);
+    dicGg.Add(Make_ListKey(1, 3), (int)CommDef.Gg.No3);
+    dicGg.Add(Make_ListKey(3, 1), (int)CommDef.Gg.No4);
+    dicGg.Add(Make_ListKey(5, 5), (int)CommDef.Gg.No5);
+    dicGg.Add(Make_ListKey(2, 9), (int)CommDef.Gg.No6);
+    dicGg.Add(Make_ListKey(4, 2), (int)CommDef.Gg.No7);
+    dicGg.Add(Make_ListKey(2, 0), (int)CommDef.Gg.No8);
+    dicGg.Add(Make_ListKey(2, 8), (int)CommDef.Gg.No9);
+    dicGg.Add(Make_ListKey(3, 3), (int)CommDef.Gg.No10);
+    dicGg.Add(Make_ListKey(6, 6), (int)CommDef.Gg.No11);
+    dicGg.Add(Make_ListKey(4, 4), (int)CommDef.Gg.No12);
+    dicGg.Add(Make_ListKey(0, 3), (int)CommDef.Gg.No13);
+    dicGg.Add(Make_ListKey(3, 0), (int)CommDef.Gg.No14);
+    dicGg.Add(Make_ListKey(10, 0), (int)CommDef.Gg.Erase);
   }
 
   #region アームポーズ処理

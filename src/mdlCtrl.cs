@@ -164,7 +164,7 @@ public class mdlCtrl : MonoBehaviour
   public void DoStart()
   {
     // The title state uses line 0, any other state line 2.
-    int wSbn = (gc.GetGameState().Equals(saveCtrl.GSTATE.TITLE)) ? 0 : 2;
+    int wSbn = (gc.GetGameState().Equals(CommDef.Gstat.Home)) ? 0 : 2;
     DoSerifu(wSbn);
     DoStartPose();
   }
@@ -176,7 +176,7 @@ public class mdlCtrl : MonoBehaviour
   /// <param name="kbn">Kbn.</param>
   public void DoSerifu(int kbn)
   {
-    gc.sp.PlayEffect_Voi(dicV[kbn]);
+    gc.sp.PlayEffect_Voi(dicV[kbn], 0);
   }
 
   #region アニメーションイベント

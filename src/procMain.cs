@@ -60,16 +60,14 @@ public class procMain
 	public void CleanUpProc() {
         // Only the rules pages need closing; every other previous state needs no cleanup.
         switch(gc.GetGameStateMae()) {
-            case ((int)State.Home):
+            case ((int)CommDef.Gstat.Home):
 				break;
-			case ((int)State.RuleMain):
+			case ((int)CommDef.Gstat.Rule):
 				rm.CloseProc();
 				break;
-			case ((int)State.RuleSel):
+			case ((int)CommDef.Gstat.Pause):
 				break;
-			case ((int)State.Menu):
-				break;
-			case ((int)State.Jisseki):
+			case ((int)CommDef.Gstat.Jsk):
 				break;
 			default:
 				break;
@@ -101,7 +99,7 @@ public class procMain
 			return;
 		}
 		int state = gc.GetGameState();
-		if(state.Equals((int)State.RuleMain)) {
+		if(state.Equals((int)CommDef.Gstat.Rule)) {
 			gc.td.DoAllDown();
 		}
 	}
@@ -114,7 +112,7 @@ public class procMain
 		if(gc.ChkGameEnd()) {
 			return;
 		}
-		if(gc.GetGameState().Equals((int)State.Menu)) {
+		if(gc.GetGameState().Equals((int)CommDef.Gstat.Pause)) {
 			ResumeByClick();
 		}
 	}
@@ -136,7 +134,7 @@ public class procMain
 	//***************************************************************************
 	#region OnUpDownKeyPress
 	public void OnUpDownKeyPress(int mode) {
-		if(!gc.GetGameState().Equals((int)State.RuleMain)) {
+		if(!gc.GetGameState().Equals((int)CommDef.Gstat.Rule)) {
 			return;
 		}
         rm.OnUpDownKeyPress(mode);
