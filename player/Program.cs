@@ -58,7 +58,8 @@ public class GamePlayer
                 break;
             case "key":
                 var input = GameObject.Find("Input").GetComponent<InputCtrl>();
-                typeof(InputCtrl).GetMethod(w[1]).Invoke(input, new object[] { new InputAction.CallbackContext(true) });
+                var action = typeof(InputCtrl).GetMethod(w[1]) ?? throw new ArgumentException($"no action '{w[1]}'");
+                action.Invoke(input, new object[] { new InputAction.CallbackContext(true) });
                 break;
             case "slide":
                 Find(w[1]).GetComponent<Slider>().value = float.Parse(w[2], CultureInfo.InvariantCulture);

@@ -34,7 +34,7 @@ namespace DG.Tweening
         internal void Step(float dt)
         {
             if (!started) { started = true; Begin(); }
-            elapsed += dt;
+            else elapsed += dt;
             while (!killed)
             {
                 if (elapsed + 1e-5 < duration) { Apply((float)elapsed, loopsDone); return; }
