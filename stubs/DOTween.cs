@@ -13,7 +13,7 @@ namespace DG.Tweening
     public delegate void TweenCallback();
     public delegate void TweenCallback<in T>(T value);
 
-    public enum Ease { Unset, Linear, InQuad, OutQuad, OutSine, OutExpo }
+    public enum Ease { Unset, OutQuad, OutSine, OutExpo }
     public enum LoopType { Restart, Yoyo }
 
     public abstract class Tween
@@ -60,8 +60,6 @@ namespace DG.Tweening
         {
             switch (e)
             {
-                case Ease.Linear: return t;
-                case Ease.InQuad: return t * t;
                 case Ease.OutSine: return (float)Math.Sin(t * Math.PI / 2);
                 case Ease.OutExpo: return t >= 1f ? 1f : 1f - (float)Math.Pow(2, -10 * t);
                 default: return t * (2f - t);

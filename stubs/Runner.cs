@@ -51,7 +51,6 @@ namespace UnityEngine
         public static void Step(float dt)
         {
             Time.deltaTime = dt;
-            Time.time += dt;
             StartPending();
             foreach (var b in Behaviours().Where(b => b.isActiveAndEnabled)) Send(b, "Update");
             DG.Tweening.TweenManager.Update(dt);
@@ -65,7 +64,6 @@ namespace UnityEngine
             objects.Clear();
             started.Clear();
             QuitRequested = false;
-            Time.time = 0;
             Camera.Reset();
             DG.Tweening.TweenManager.Reset();
         }

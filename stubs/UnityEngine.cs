@@ -43,7 +43,6 @@ namespace UnityEngine
         public Component AddComponent(Type t) { var c = (Component)Activator.CreateInstance(t); Attach(c); return c; }
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
-        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
         public T GetComponentInChildren<T>()
         {
             if (!activeInHierarchy) return default;
@@ -156,7 +155,6 @@ namespace UnityEngine
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-        public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
         public static bool operator ==(Vector3 a, Vector3 b) => a.x == b.x && a.y == b.y && a.z == b.z;
         public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
         public override bool Equals(object o) => o is Vector3 v && v == this;
@@ -205,7 +203,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float time { get; internal set; }
     }
 
     public static class Application
@@ -216,7 +213,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static int errorCount;
-        public static void Log(object m) => Console.Error.WriteLine(m);
         public static void LogWarning(object m) => Console.Error.WriteLine("Warning: " + m);
         public static void LogError(object m) { errorCount++; Console.Error.WriteLine("Error: " + m); }
         public static void LogException(Exception e) { errorCount++; Console.Error.WriteLine("Exception: " + e); }
@@ -233,7 +229,6 @@ namespace UnityEngine
 
     public static class Resources
     {
-        static readonly string[] TextExt = { ".txt", ".json", ".csv", ".bytes", ".xml" };
         static readonly string[] ImageExt = { ".png", ".jpg", ".jpeg" };
         static readonly string[] SoundExt = { ".wav", ".mp3", ".ogg" };
 
@@ -247,7 +242,7 @@ namespace UnityEngine
             if (file == null) return null;
             var ext = Path.GetExtension(file).ToLowerInvariant();
             var name = Path.GetFileNameWithoutExtension(file);
-            if (TextExt.Contains(ext)) return new TextAsset { name = name, text = File.ReadAllText(file) };
+            if (ext == ".txt") return new TextAsset { name = name, text = File.ReadAllText(file) };
             if (ImageExt.Contains(ext)) return new Sprite { name = name };
             if (SoundExt.Contains(ext)) return new AudioClip { name = name };
             return null;
@@ -359,7 +354,6 @@ namespace UnityEngine
         public void SetLayerWeight(int i, float w) { layerWeights[i] = w; }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) => new AnimatorStateInfo(state);
         public void SetFloat(string n, float v) { paramNames.Add(n); floats[n] = v; }
-        public float GetFloat(string n) => floats.TryGetValue(n, out var v) ? v : 0f;
         public void SetTrigger(string n) { paramNames.Add(n); triggers.Add(n); ChangeState(n); }
         public void ResetTrigger(string n) { triggers.Remove(n); }
         public void Play(string stateName, int layer = -1, float normalizedTime = 0f) => ChangeState(stateName);
