@@ -88,9 +88,9 @@ public class RuleMain : MonoBehaviour {
         // Maps the page to a key-display mode; any unknown mode falls back to the kana mode, the
         // same as the kana list.
         rlMode = mode switch {
-            (int)CommDef.Rule.R1   => (int)KeyMode.rule,
-            (int)CommDef.Rule.R2=> (int)KeyMode.qestion,
-            (int)CommDef.Rule.R3     => (int)KeyMode.kana,
+            (int)CommDef.Rule.R1 => (int)KeyMode.rule,
+            (int)CommDef.Rule.R2 => (int)KeyMode.qestion,
+            (int)CommDef.Rule.R3 => (int)KeyMode.kana,
             _       => (int)KeyMode.kana
         };
         for(int i =0;i<goPage.Length;i++) {
