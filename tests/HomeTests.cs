@@ -33,7 +33,7 @@ public class HomeTests : PlayerTest
         Assert.Equal(1f, btn.localScale.x, 3);
 
         Assert.Equal(new[] { "gui_07" }, Run("press bbTop/btn0", "wait 0.85"));
-        Assert.Equal("(-300, 250)", ((RectTransform)title).anchoredPosition.ToString());
+        Assert.Equal("(-300, 250)", Pos("baseTitle"));
         Assert.Equal(0.7f, title.localScale.x, 3);
         Assert.False(Shown("baseHome/bbTop"));
         Assert.True(Shown("baseHome/bbGame"));
@@ -48,7 +48,7 @@ public class HomeTests : PlayerTest
         Run("wait 0.15");
         Assert.False(Shown("baseHome/bbGame"));
         Assert.True(Shown("baseHome/bbTop"));
-        Assert.Equal("(0, 50)", ((RectTransform)title).anchoredPosition.ToString());
+        Assert.Equal("(0, 50)", Pos("baseTitle"));
         Assert.Equal(1f, title.localScale.x, 3);
     }
 }

@@ -25,6 +25,7 @@ public abstract class PlayerTest
     protected bool Shown(string path) => p.Find(path).activeInHierarchy;
     protected string TextOf(string path) => p.Find(path).GetComponent<Text>().text;
     protected Image ImageOf(string path) => p.Find(path).GetComponent<Image>();
+    protected string Pos(string path) => ((RectTransform)Obj(path).transform).anchoredPosition.ToString();
     protected AudioSource[] Channels => GameObject.Find("SndCtrl").GetComponent<procSound>().Ads;
 
     // Runs each command, then gives the one-shot sounds they played.

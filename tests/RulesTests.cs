@@ -8,7 +8,6 @@ public class RulesTests : PlayerTest
 {
     List<string> Open(int page) => Run("press bbTop/btn1", "wait 0.8", $"press bbRule/btn{page}", "wait 0.5");
     List<string> Sign(params string[] keys) => Run(keys.Select(k => "key " + k).Append("wait 0.3").ToArray());
-    string Pos(string path) => ((RectTransform)Obj(path).transform).anchoredPosition.ToString();
     string Kanas() => TextOf("kanaPrev") + TextOf("kanaNow") + TextOf("kanaNext");
     bool Lit(int slot) => Shown($"gg{slot}/wakuGg") && ImageOf($"gg{slot}/imgGg").color.a == 1f;
     Animator Model => Obj("mdlCtrl/model").GetComponent<Animator>();
