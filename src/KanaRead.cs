@@ -11,7 +11,7 @@ public class KanaRead
 	//=================================
 	//プロパティ
 	//=================================
-	private const string fname = @"Texts\aiueo";                            //カナ50音テキストファイルのパスを格納
+	private const string fname = @"Texts/aiueo";                            //カナ50音テキストファイルのパスを格納
     /// <summary>
     /// The table must have rows 0..48; random picks and shuffles draw from this range, and
     /// Random.Range's upper bound is exclusive.

@@ -372,6 +372,9 @@ public class Rule_3 : MonoBehaviour {
 			gL_Idx = 0;
 			return;
 		}
+		if(genList.Count.Equals(0)) {				                //(no kana shown yet)
+			return;
+		}
 		// A wrong picture resets progress, so the whole sequence must be entered again from the
 		// first picture.
 		if(!ggCode.Equals(genList[gL_Idx])) {		                //(不正解)

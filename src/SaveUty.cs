@@ -125,6 +125,7 @@ public class SaveUty
         ICryptoTransform dec = _rijindeal.CreateDecryptor();    //暗号解除
         // Padding must be valid, or this throws for a damaged or foreign file.
         byte[] str1 = dec.TransformFinalBlock(data, 0, data.Length);    //元に戻す
+        dec.Dispose();
 
         return str1;
     }

@@ -284,6 +284,11 @@ public class TehataDoll : MonoBehaviour
 
   private void SetTehata_ER_R()
   {
+    // トゥイーン中は何もしない
+    if (gc.tw.TweenCheck(seq_R))
+    {
+      return;
+    }
     float et = 0.2f;
     
     List<Quaternion> qut_1 = svArm.Get_ArmDat(0, 4);

@@ -97,17 +97,20 @@ public class procSound : MonoBehaviour
     #region//フェードの処理
     public void Fading(int kbn, float vol, float delay)
     {
-        // The new tween is stored so volumeReset can stop it later.
+        // An earlier fade on the channel is stopped; the new tween is stored so volumeReset can stop it later.
+        twnFade[kbn]?.Kill();
         twnFade[kbn] = Ads[kbn].DOFade(vol, delay);
     }
 
     public void Fading(int kbn, float delay)
     {
+        twnFade[kbn]?.Kill();
         twnFade[kbn] = Ads[kbn].DOFade(defVol[kbn], delay);
     }
 
     public void FadeOut(int kbn, float delay)
     {
+        twnFade[kbn]?.Kill();
         // Starts from the default level so the fade always runs from a known volume down to zero.
         Ads[kbn].volume = defVol[kbn];
         twnFade[kbn] = Ads[kbn].DOFade(0f, delay);
@@ -134,8 +137,8 @@ public class procSound : MonoBehaviour
     /* サウンドファイルの存在確認 */
     public bool SndFileExist(int akbn, string fname)
     {
-        // Checks the project folder on disk with a fixed .mp3 extension.
-        return System.IO.File.Exists(RESFLD + fld[akbn] + fname + ".mp3");
+        // Asks Resources, as GetAudioClip loads it, so any sound file type counts in a built player too.
+        return GetAudioClip(akbn, fname) != null;
     }
 
 }

@@ -235,7 +235,7 @@ namespace UnityEngine
         // Loads an asset from the Resources folder beside the program; the path has no extension.
         public static Object Load(string path)
         {
-            var full = Path.Combine(AppContext.BaseDirectory, "Resources", path.Replace('\\', '/'));
+            var full = Path.Combine(AppContext.BaseDirectory, "Resources", path);
             var dir = Path.GetDirectoryName(full);
             if (!Directory.Exists(dir)) return null;
             var file = Directory.GetFiles(dir).FirstOrDefault(f => Path.GetFileNameWithoutExtension(f) == Path.GetFileName(full));

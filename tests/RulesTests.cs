@@ -95,6 +95,10 @@ public class RulesTests : PlayerTest
         Assert.False(Shown("Canvas/baseKana"));
         Run("wait 0.3");
         Assert.True(Shown("Canvas/baseKana"));
+        // A picture signalled on the list, before any kana is shown, is passed over without an error.
+        int errors = Debug.errorCount;
+        Sign("Right_Up");
+        Assert.Equal(errors, Debug.errorCount);
 
         Assert.Equal(new[] { "gui_01" }, Run("press baseKana/カ"));
         Assert.False(Shown("Canvas/baseKana"));
