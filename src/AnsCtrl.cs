@@ -76,7 +76,7 @@ public class AnsCtrl : MonoBehaviour {
     qMax = num;
     // Set_QuestNum must be called with a nonzero count before Init, because SetDefault reads qMax
     // and plusVal.
-    plusVal = (float)1 / (float)qMax;
+    plusVal = 1f / qMax;
 
     // With 49 questions each correct answer adds 2 (int of 2.04), so a full score sums to 98 and
     // Disp_Count shows it as 100.

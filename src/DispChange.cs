@@ -66,8 +66,7 @@ public class DispChange : MonoBehaviour
         }
 
         // Stops here so PlayBgm is never given an empty name.
-        int len = playBgmName.Length;
-        if (len.Equals(0)) return;
+        if (playBgmName.Length.Equals(0)) return;
         gc.sp.Snd.PlayBgm(playBgmName);
     }
 }

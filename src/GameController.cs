@@ -143,7 +143,7 @@ public class GameController : MonoBehaviour {
 	public void MenuBtn() {
 		// Stops the pause menu from opening again, which would overwrite the saved previous state
 		// with Menu.
-		if(GetGameState().Equals((int)CommDef.Gstat.Pause)) {
+		if(GetGameState().Equals(CommDef.Gstat.Pause)) {
 			return;
 		}
 		sp.PlayEffect_Gui("gui",5);
@@ -164,7 +164,7 @@ public class GameController : MonoBehaviour {
     /// </summary>
     public void HomeDispMain(bool defDisp) {
         main.CleanUpProc();
-		SetGameState((int)CommDef.Gstat.Home);
+		SetGameState(CommDef.Gstat.Home);
 		Change_UI();
         main.Init();
         home.DispHome(defDisp);
@@ -185,7 +185,7 @@ public class GameController : MonoBehaviour {
 	public void GamePause() {
 		// Saves the current state so GameResume can return to it.
 		gmState_Mae = gmState;
-        gmState = (int)CommDef.Gstat.Pause;
+        gmState = CommDef.Gstat.Pause;
 		menu.DispMenu();
 		sp.PlayEffect_Gui("gui",2);
 	}
@@ -217,7 +217,7 @@ public class GameController : MonoBehaviour {
 	public void JskBtn() {
 		sp.PlayEffect_Gui("gui",8);
 		DOVirtual.DelayedCall(0.5f,()=>{
-			SetGameState((int)CommDef.Gstat.Jsk);
+			SetGameState(CommDef.Gstat.Jsk);
 			Change_UI();
 			jsk.DispInit();
 		});

@@ -104,8 +104,7 @@ public class KanaRead
     //***************************************************************************
     #region Ret_KanaDataV4
     public bool Ret_KanaDataV4(string code,out CommDef.KanaDat kd) {
-		bool flg = dicK.TryGetValue(code,out kd);
-        return flg;
+		return dicK.TryGetValue(code,out kd);
     }
     #endregion
     //***************************************************************************
@@ -135,8 +134,7 @@ public class KanaRead
     //原画のトリガーコードからカナクラスを参照する
     //=================================
     public bool Ret_KanaDataV3(string gCode,out CommDef.KanaDat kd) {			//存在しない場合はfalseを返す
-        bool flg = dicG.TryGetValue(gCode,out kd);
-        return flg;
+        return dicG.TryGetValue(gCode,out kd);
     }
     #endregion
     //***************************************************************************

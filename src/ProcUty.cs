@@ -228,8 +228,7 @@ public class procUty {
   //小さい数値から順に格納した数値の配列
   public int[] MakeNumberArray(int max,int min = 0){
     // max is a count, not an end value: (5,2) gives 2,3,4,5,6.
-    var array = Enumerable.Range(min,max).ToArray();
-    return array;
+    return Enumerable.Range(min,max).ToArray();
   }
   //*********************************************************
   //文字を指定数に伸ばす

@@ -60,7 +60,7 @@ public class RuleMain : MonoBehaviour {
     //***************************************************************************
     #region DispProc
     public void DispProc(int mode) {
-        gc.SetGameState((int)CommDef.Gstat.Rule);
+        gc.SetGameState(CommDef.Gstat.Rule);
         gc.Change_UI();
         DispChange(mode);
     }
@@ -75,7 +75,7 @@ public class RuleMain : MonoBehaviour {
         DOVirtual.DelayedCall(0.5f, () => {
             // Recording RuleMain as the previous state makes HomeDispMain's CleanUpProc call
             // CloseProc on these pages.
-            gc.SetGameStateMae((int)CommDef.Gstat.Rule);
+            gc.SetGameStateMae(CommDef.Gstat.Rule);
             gc.HomeDispMain(false);
         });
     }
@@ -88,9 +88,9 @@ public class RuleMain : MonoBehaviour {
         // Maps the page to a key-display mode; any unknown mode falls back to the kana mode, the
         // same as the kana list.
         rlMode = mode switch {
-            (int)CommDef.Rule.R1 => (int)KeyMode.rule,
-            (int)CommDef.Rule.R2 => (int)KeyMode.qestion,
-            (int)CommDef.Rule.R3 => (int)KeyMode.kana,
+            CommDef.Rule.R1 => (int)KeyMode.rule,
+            CommDef.Rule.R2 => (int)KeyMode.qestion,
+            CommDef.Rule.R3 => (int)KeyMode.kana,
             _       => (int)KeyMode.kana
         };
         for(int i =0;i<goPage.Length;i++) {
@@ -99,10 +99,10 @@ public class RuleMain : MonoBehaviour {
         // mode also indexes strTitle, so it must stay in 0..2 or this throws.
         txtTitle.text = strTitle[mode];
         kd.SetMode(rlMode);
-        if(mode.Equals((int)CommDef.Rule.R1)) {
+        if(mode.Equals(CommDef.Rule.R1)) {
             hrfHide.SetActive(true);
         }
-        else if(mode.Equals((int)CommDef.Rule.R2)) {
+        else if(mode.Equals(CommDef.Rule.R2)) {
             hrfHide.SetActive(false);
             r2.DispChange_R2();
         }

@@ -62,7 +62,7 @@ public class Rule_2 : MonoBehaviour
     #region DispChange_R2
     public void DispChange_R2() {
 		doll.Disp(true,0);
-        doll.Set_ToSend((int)CommDef.GgSend.Rule2);
+        doll.Set_ToSend(CommDef.GgSend.Rule2);
 		gc.mdlc.mdlDisp(true);
 		gc.mdlc.DoStart();
     }

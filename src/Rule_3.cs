@@ -98,7 +98,7 @@ public class Rule_3 : MonoBehaviour {
         // list appears 3 s after that.
         kp.SetBootMode(1);
         doll.Disp(true,0);						                            //テガタドールの表示
-		doll.Set_ToSend((int)CommDef.GgSend.Rule3);			                    //テガタドールの種類を送信
+		doll.Set_ToSend(CommDef.GgSend.Rule3);			                    //テガタドールの種類を送信
         //-------------------------------------------|
         //DoTween
         var seq = DOTween.Sequence();

@@ -36,9 +36,7 @@ public class SaveManager1
     /* Data保存 */
     public void Data_Save()
     {
-        object bfData = new object();
-        bfData = svData;
-        su.Save(bfData);
+        su.Save(svData);
     }
 
     /* Data読込 */

@@ -99,7 +99,7 @@ public class SaveUty
                     using (var ms2 = new MemoryStream(DeAESlize(ms.ToArray()))) {
                         BinaryFormatter bf = new BinaryFormatter();
                         bf.Binder = new SaveBinder();
-                        svData = (object)(bf.Deserialize(ms2));
+                        svData = bf.Deserialize(ms2);
                     }
                 };
             }

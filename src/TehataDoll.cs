@@ -363,7 +363,7 @@ public class TehataDoll : MonoBehaviour
     if (!dicGg.TryGetValue(tk, out xxx))
     {
       // Unlisted combinations give the NON code instead of failing.
-      xxx = (int)CommDef.Gg.Empty;
+      xxx = CommDef.Gg.Empty;
     }
     return xxx;
   }
@@ -380,23 +380,23 @@ public class TehataDoll : MonoBehaviour
   {
     // Keys are "right-left"; Add throws on a duplicate key, so every pair must be unique.
     dicGg = new Dictionary<string, int>();
-    dicGg.Add(Make_ListKey(0, 0), (int)CommDef.Gg.Def);
-    dicGg.Add(Make_ListKey(2, 2), (int)CommDef.Gg.No1);
-    dicGg.Add(Make_ListKey(4, 0), (int)CommDef.Gg.No2);
-    dicGg.Add(Make_ListKey(0, 4), (int)CommDef.Gg.No2R);
-    dicGg.Add(Make_ListKey(1, 3), (int)CommDef.Gg.No3);
-    dicGg.Add(Make_ListKey(3, 1), (int)CommDef.Gg.No4);
-    dicGg.Add(Make_ListKey(5, 5), (int)CommDef.Gg.No5);
-    dicGg.Add(Make_ListKey(2, 9), (int)CommDef.Gg.No6);
-    dicGg.Add(Make_ListKey(4, 2), (int)CommDef.Gg.No7);
-    dicGg.Add(Make_ListKey(2, 0), (int)CommDef.Gg.No8);
-    dicGg.Add(Make_ListKey(2, 8), (int)CommDef.Gg.No9);
-    dicGg.Add(Make_ListKey(3, 3), (int)CommDef.Gg.No10);
-    dicGg.Add(Make_ListKey(6, 6), (int)CommDef.Gg.No11);
-    dicGg.Add(Make_ListKey(4, 4), (int)CommDef.Gg.No12);
-    dicGg.Add(Make_ListKey(0, 3), (int)CommDef.Gg.No13);
-    dicGg.Add(Make_ListKey(3, 0), (int)CommDef.Gg.No14);
-    dicGg.Add(Make_ListKey(10, 0), (int)CommDef.Gg.Erase);
+    dicGg.Add(Make_ListKey(0, 0), CommDef.Gg.Def);
+    dicGg.Add(Make_ListKey(2, 2), CommDef.Gg.No1);
+    dicGg.Add(Make_ListKey(4, 0), CommDef.Gg.No2);
+    dicGg.Add(Make_ListKey(0, 4), CommDef.Gg.No2R);
+    dicGg.Add(Make_ListKey(1, 3), CommDef.Gg.No3);
+    dicGg.Add(Make_ListKey(3, 1), CommDef.Gg.No4);
+    dicGg.Add(Make_ListKey(5, 5), CommDef.Gg.No5);
+    dicGg.Add(Make_ListKey(2, 9), CommDef.Gg.No6);
+    dicGg.Add(Make_ListKey(4, 2), CommDef.Gg.No7);
+    dicGg.Add(Make_ListKey(2, 0), CommDef.Gg.No8);
+    dicGg.Add(Make_ListKey(2, 8), CommDef.Gg.No9);
+    dicGg.Add(Make_ListKey(3, 3), CommDef.Gg.No10);
+    dicGg.Add(Make_ListKey(6, 6), CommDef.Gg.No11);
+    dicGg.Add(Make_ListKey(4, 4), CommDef.Gg.No12);
+    dicGg.Add(Make_ListKey(0, 3), CommDef.Gg.No13);
+    dicGg.Add(Make_ListKey(3, 0), CommDef.Gg.No14);
+    dicGg.Add(Make_ListKey(10, 0), CommDef.Gg.Erase);
   }
 
   #region アームポーズ処理

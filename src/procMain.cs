@@ -60,14 +60,14 @@ public class procMain
 	public void CleanUpProc() {
         // Only the rules pages need closing; every other previous state needs no cleanup.
         switch(gc.GetGameStateMae()) {
-            case ((int)CommDef.Gstat.Home):
+            case CommDef.Gstat.Home:
 				break;
-			case ((int)CommDef.Gstat.Rule):
+			case CommDef.Gstat.Rule:
 				rm.CloseProc();
 				break;
-			case ((int)CommDef.Gstat.Pause):
+			case CommDef.Gstat.Pause:
 				break;
-			case ((int)CommDef.Gstat.Jsk):
+			case CommDef.Gstat.Jsk:
 				break;
 			default:
 				break;
@@ -99,7 +99,7 @@ public class procMain
 			return;
 		}
 		int state = gc.GetGameState();
-		if(state.Equals((int)CommDef.Gstat.Rule)) {
+		if(state.Equals(CommDef.Gstat.Rule)) {
 			gc.td.DoAllDown();
 		}
 	}
@@ -112,7 +112,7 @@ public class procMain
 		if(gc.ChkGameEnd()) {
 			return;
 		}
-		if(gc.GetGameState().Equals((int)CommDef.Gstat.Pause)) {
+		if(gc.GetGameState().Equals(CommDef.Gstat.Pause)) {
 			ResumeByClick();
 		}
 	}
@@ -134,7 +134,7 @@ public class procMain
 	//***************************************************************************
 	#region OnUpDownKeyPress
 	public void OnUpDownKeyPress(int mode) {
-		if(!gc.GetGameState().Equals((int)CommDef.Gstat.Rule)) {
+		if(!gc.GetGameState().Equals(CommDef.Gstat.Rule)) {
 			return;
 		}
         rm.OnUpDownKeyPress(mode);

@@ -37,9 +37,7 @@ public class svmArm
     /* Data保存 */
     public void Data_Save()
     {
-        object bfData = new object();
-        bfData = svData;
-        su.Save(bfData);
+        su.Save(svData);
     }
 
     /* Data読込 */

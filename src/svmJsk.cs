@@ -21,9 +21,7 @@ public class svmJsk {
     svData = new SaveData();
   }
   public void Data_Save() {
-    var resultData = new object();
-    resultData = svData;
-    su.Save(resultData);
+    su.Save(svData);
   }
   public void Data_Load() {
     var resultData = new object();
