@@ -4,7 +4,7 @@
 /// </summary>
 public enum KeyMode
 {
-  qestion = 0,
+  question = 0,
   kana = 1,
   rule = 2
 }

@@ -89,7 +89,7 @@ public class RuleMain : MonoBehaviour {
         // same as the kana list.
         rlMode = mode switch {
             CommDef.Rule.R1 => (int)KeyMode.rule,
-            CommDef.Rule.R2 => (int)KeyMode.qestion,
+            CommDef.Rule.R2 => (int)KeyMode.question,
             CommDef.Rule.R3 => (int)KeyMode.kana,
             _       => (int)KeyMode.kana
         };

@@ -17,7 +17,7 @@ public class SaveUty
     private string filePath;
 
     /* 暗号化処理 */
-    private static RijndaelManaged _rijindeal;
+    private static RijndaelManaged _rijndael;
 
     /* 読込を許可する型だけ通す */
     private sealed class SaveBinder : SerializationBinder
@@ -37,16 +37,16 @@ public class SaveUty
     {
         // The cipher is static, so every SaveUty instance replaces the shared key and IV with the
         // same derived values.
-        _rijindeal = new RijndaelManaged();
-        _rijindeal.KeySize = 128;
-        _rijindeal.BlockSize = 128;
+        _rijndael = new RijndaelManaged();
+        _rijndael.KeySize = 128;
+        _rijndael.BlockSize = 128;
         byte[] saltBytes = Encoding.UTF8.GetBytes(_salt);
         // Key and IV come from one PBKDF2 stream in sequence, so bytes 0–15 are the key and bytes
         // 16–31 the IV.
         Rfc2898DeriveBytes derivedBytes = new Rfc2898DeriveBytes(_password, saltBytes);
         derivedBytes.IterationCount = 1000;
-        _rijindeal.Key = derivedBytes.GetBytes(_rijindeal.KeySize / 8);
-        _rijindeal.IV = derivedBytes.GetBytes(_rijindeal.BlockSize / 8);
+        _rijndael.Key = derivedBytes.GetBytes(_rijndael.KeySize / 8);
+        _rijndael.IV = derivedBytes.GetBytes(_rijndael.BlockSize / 8);
     }
 
     ////////////////////////////////////////
@@ -67,7 +67,7 @@ public class SaveUty
             // The object graph is serialized first, then encrypted as one block.
             bf.Serialize(ms, svData);
             byte[] bytes = ms.ToArray();
-            /* Rijindealにて暗号化する */
+            /* Rijndaelにて暗号化する */
             bytes = AESlize(bytes);
             /* 暗号化したバイナリのファイル化 */
             using (var fs = new FileStream(filePath, FileMode.Create, FileAccess.Write))
@@ -111,7 +111,7 @@ public class SaveUty
     /* 暗号化 */
     private static byte[] AESlize(byte[] data)
     {
-        ICryptoTransform enc = _rijindeal.CreateEncryptor();    //暗号処理
+        ICryptoTransform enc = _rijndael.CreateEncryptor();    //暗号処理
         // The whole buffer goes through one final block call, which adds padding.
         byte[] str1 = enc.TransformFinalBlock(data, 0, data.Length);    //暗号化処理
         enc.Dispose();
@@ -122,7 +122,7 @@ public class SaveUty
     /* 元に戻す */
     private static byte[] DeAESlize(byte[] data)
     {
-        ICryptoTransform dec = _rijindeal.CreateDecryptor();    //暗号解除
+        ICryptoTransform dec = _rijndael.CreateDecryptor();    //暗号解除
         // Padding must be valid, or this throws for a damaged or foreign file.
         byte[] str1 = dec.TransformFinalBlock(data, 0, data.Length);    //元に戻す
         dec.Dispose();

@@ -345,8 +345,8 @@ public class TehataDoll : MonoBehaviour
     if (R_L.Equals(0) && !pDoing_L ||
         R_L.Equals(1) && !pDoing_R)
     {
-      int xx = Judge_Genga(nowPose_R, nowPose_L);
-      ggcProc[ToSend].Cut(xx);
+      int ggCode = Judge_Genga(nowPose_R, nowPose_L);
+      ggcProc[ToSend].Cut(ggCode);
     }
   }
 
@@ -359,13 +359,13 @@ public class TehataDoll : MonoBehaviour
   private int Judge_Genga(int pose_R, int pose_L)
   {
     string tk = Make_ListKey(pose_R, pose_L);
-    int xxx;
-    if (!dicGg.TryGetValue(tk, out xxx))
+    int ggCode;
+    if (!dicGg.TryGetValue(tk, out ggCode))
     {
-      // Unlisted combinations give the NON code instead of failing.
-      xxx = CommDef.Gg.Empty;
+      // Unlisted combinations give the Empty code instead of failing.
+      ggCode = CommDef.Gg.Empty;
     }
-    return xxx;
+    return ggCode;
   }
 
   private void Init_PoseDat()
