@@ -80,7 +80,7 @@ public class AnsCtrl : MonoBehaviour {
 
     // With 49 questions each correct answer adds 2 (int of 2.04), so a full score sums to 98 and
     // Disp_Count shows it as 100.
-    allKanaFlg = (num == 49)? true : false;
+    allKanaFlg = (num == CommDef.Df.KANA_MAX)? true : false;
   }
 
   private void SetDefault() {

@@ -18,13 +18,13 @@ public class DispChange : MonoBehaviour
     public void Chg_UI()
     {
         int gmMode = gc.GetGameState();
-        // States 4 and anything unknown map to -1, which hides all four base screens.
-        int dispMode = (gmMode).Equals(-1) ? -1 :
-                       (gmMode).Equals(0) ? 0 :
-                       (gmMode).Equals(1) ? 1 :
-                       (gmMode).Equals(2) ? 2 :
-                       (gmMode).Equals(3) ? 3 :
-                       (gmMode).Equals(4) ? -1 :
+        // Pause and anything unknown map to -1, which hides all four base screens.
+        int dispMode = (gmMode).Equals(CommDef.Gstat.None) ? -1 :
+                       (gmMode).Equals(CommDef.Gstat.Home) ? 0 :
+                       (gmMode).Equals(CommDef.Gstat.Play) ? 1 :
+                       (gmMode).Equals(CommDef.Gstat.Rule) ? 2 :
+                       (gmMode).Equals(CommDef.Gstat.Jsk) ? 3 :
+                       (gmMode).Equals(CommDef.Gstat.Pause) ? -1 :
                                 -1;
 
         // Exactly one base object is shown at a time; with -1 none are.
@@ -52,16 +52,16 @@ public class DispChange : MonoBehaviour
         switch (gmState)
         {
             // An empty name means keep whatever music is already playing.
-            case -1: playBgmName = ""; break;
-            case 0: playBgmName = "00_home"; break;
-            case 1:
+            case CommDef.Gstat.None: playBgmName = ""; break;
+            case CommDef.Gstat.Home: playBgmName = "00_home"; break;
+            case CommDef.Gstat.Play:
                 // The returned mode is not used; every in-game state plays the same track.
                 gc.GetGameMode();
                 playBgmName = "01_mode1";
                 break;
-            case 2:
-            case 3: playBgmName = "01_mode1"; break;
-            case 4: playBgmName = ""; break;
+            case CommDef.Gstat.Rule:
+            case CommDef.Gstat.Jsk: playBgmName = "01_mode1"; break;
+            case CommDef.Gstat.Pause: playBgmName = ""; break;
             default: playBgmName = "00_home"; break;
         }
 

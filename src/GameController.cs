@@ -190,7 +190,7 @@ public class GameController : MonoBehaviour {
 		sp.PlayEffect_Gui("gui",2);
 	}
 	public void GameRestart() {
-        sp.Snd.StopSound(0);
+        sp.Snd.StopSound(CommDef.AKbn.BGM);
         DOVirtual.DelayedCall(0.5f,() => {
 			uty.Scene_Anten(0.5f,0f,2f);
 			menu.HideMenu();

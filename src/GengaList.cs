@@ -75,9 +75,9 @@ public class GengaList {
   private Sprite Get_GengaMain(int gCode){
     // Code 1 maps to slot 0, code 2 to slot 1 and code 15 to slot 2; every other code is used
     // directly, so 3 to 14 line up with the later names.
-    int idx = (gCode.Equals(1)) ? 0 :
-              (gCode.Equals(2)) ? 1 :
-              (gCode.Equals(GengaNum)) ? 2 : gCode;      
+    int idx = (gCode.Equals(CommDef.Gg.No1)) ? 0 :
+              (gCode.Equals(CommDef.Gg.No2)) ? 1 :
+              (gCode.Equals(CommDef.Gg.No2R)) ? 2 : gCode;      
     return sprGg[idx];
   }
 }

@@ -54,7 +54,7 @@ public class InputCtrl : MonoBehaviour {
   //**************************************************
   public void Left_Down(InputAction.CallbackContext context) {
     if (context.performed) {
-      gc.td.DoProc(1, 0);
+      gc.td.DoProc(1, CommDef.APose.Down);
     }
   }
   //**************************************************
@@ -62,7 +62,7 @@ public class InputCtrl : MonoBehaviour {
   //**************************************************
   public void Left_TiltDown(InputAction.CallbackContext context) {
     if (context.performed) {
-      gc.td.DoProc(1, 1);
+      gc.td.DoProc(1, CommDef.APose.D_Side);
     }
   }
 
@@ -71,7 +71,7 @@ public class InputCtrl : MonoBehaviour {
   //**************************************************
   public void Left_Side(InputAction.CallbackContext context) {
     if (context.performed) {
-      gc.td.DoProc(1, 2);
+      gc.td.DoProc(1, CommDef.APose.Side);
     }
   }
   //**************************************************
@@ -79,7 +79,7 @@ public class InputCtrl : MonoBehaviour {
   //**************************************************
   public void Left_TiltUp(InputAction.CallbackContext context) {
     if (context.performed) {
-      gc.td.DoProc(1, 3);
+      gc.td.DoProc(1, CommDef.APose.U_Side);
     }
   }
   //**************************************************
@@ -87,7 +87,7 @@ public class InputCtrl : MonoBehaviour {
   //**************************************************
   public void Left_Up(InputAction.CallbackContext context) {
     if (context.performed) {
-      gc.td.DoProc(1, 4);
+      gc.td.DoProc(1, CommDef.APose.Up);
     }
   }
   //**************************************************
@@ -97,7 +97,7 @@ public class InputCtrl : MonoBehaviour {
     // The left special strokes use codes 8 and 9; codes 5 and 6 are only sent with the right-pen
     // argument.
     if (context.performed) {
-      gc.td.DoProc(1, 8);
+      gc.td.DoProc(1, CommDef.APose.D_Nnm);
     }
   }
   //**************************************************
@@ -105,7 +105,7 @@ public class InputCtrl : MonoBehaviour {
   //**************************************************
   public void Left_SpPara(InputAction.CallbackContext context) {
     if (context.performed) {
-      gc.td.DoProc(1, 9);
+      gc.td.DoProc(1, CommDef.APose.Para);
     }
   }
 
@@ -115,7 +115,7 @@ public class InputCtrl : MonoBehaviour {
   //**************************************************
   public void Right_Down(InputAction.CallbackContext context) {
     if (context.performed) {
-      gc.td.DoProc(0, 0);
+      gc.td.DoProc(0, CommDef.APose.Down);
     }
   }
 
@@ -124,7 +124,7 @@ public class InputCtrl : MonoBehaviour {
   //**************************************************
   public void Right_TiltDown(InputAction.CallbackContext context) {
     if (context.performed) {
-      gc.td.DoProc(0, 1);
+      gc.td.DoProc(0, CommDef.APose.D_Side);
     }
   }
   //**************************************************
@@ -132,7 +132,7 @@ public class InputCtrl : MonoBehaviour {
   //**************************************************
   public void Right_Side(InputAction.CallbackContext context) {
     if (context.performed) {
-      gc.td.DoProc(0, 2);
+      gc.td.DoProc(0, CommDef.APose.Side);
     }
   }
 
@@ -141,7 +141,7 @@ public class InputCtrl : MonoBehaviour {
   //**************************************************
   public void Right_TiltUp(InputAction.CallbackContext context) {
     if (context.performed) {
-      gc.td.DoProc(0, 3);
+      gc.td.DoProc(0, CommDef.APose.U_Side);
     }
   }
   //**************************************************
@@ -149,7 +149,7 @@ public class InputCtrl : MonoBehaviour {
   //**************************************************
   public void Right_Up(InputAction.CallbackContext context) {
     if (context.performed) {
-      gc.td.DoProc(0, 4);
+      gc.td.DoProc(0, CommDef.APose.Up);
     }
   }
 
@@ -158,7 +158,7 @@ public class InputCtrl : MonoBehaviour {
   //**************************************************
   public void LR_Cross(InputAction.CallbackContext context) {
     if (context.performed) {
-      gc.td.DoProc(0, 5);
+      gc.td.DoProc(0, CommDef.APose.Cross);
     }
   }
   //**************************************************
@@ -166,7 +166,7 @@ public class InputCtrl : MonoBehaviour {
   //**************************************************
   public void LR_Ku(InputAction.CallbackContext context) {
     if (context.performed) {
-      gc.td.DoProc(0, 6);
+      gc.td.DoProc(0, CommDef.APose.Ku_1);
     }
   }
 

@@ -30,7 +30,7 @@ public class KanaRead
 	private Dictionary<string,CommDef.KanaDat> dicR;		//カナ文字をkeyに持ち、カナ文字クラスを値とする
 	private Dictionary<string,CommDef.KanaDat> dicG;		    //原画のコードからカナクラスを引けるようにする
 	private Dictionary<int,string> dicS;					//行の番号をkeyに持ち、カナのコードを値とする
-    private string[] allKanaList = new string[49];
+    private string[] allKanaList = new string[RDM_MAX];
 	//***************************************************************************
 	//初期化処理
 	//***************************************************************************

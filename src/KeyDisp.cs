@@ -40,19 +40,19 @@ public class KeyDisp : MonoBehaviour {
   //*************************************
   public void SetMode(int mode){
     dispMode = mode;
-    if (dispMode.Equals(2)){
+    if (dispMode.Equals((int)KeyMode.rule)){
       goBase.SetActive(false);
     } else {
       RectTransform rect = goBase.GetComponent<RectTransform>();
       // Game mode and room mode place the panel at different anchored positions.
-      Vector2 vec2 = (mode.Equals(0)) ? new Vector2(-180,-70) : new Vector2(320,-200f);
+      Vector2 vec2 = (mode.Equals((int)KeyMode.question)) ? new Vector2(-180,-70) : new Vector2(320,-200f);
       rect.anchoredPosition = vec2;
       
       //切替バーを初期化
       nowDisp = 1;
       ChgDisp(true);
       
-      if (mode.Equals(0)){
+      if (mode.Equals((int)KeyMode.question)){
         Disp(true);
       } else {
         // Room mode starts with the panel hidden: baseDisp false is applied and then flipped to

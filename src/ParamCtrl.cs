@@ -16,7 +16,7 @@ public class ParamCtrl : MonoBehaviour
   /// Holds at most 100 names; a mesh with more blend shapes overflows it in GetBlendShapeList.
   /// </summary>
   private string[] bsFace = new string[100];
-  private FaceList.faceDat[] fDat = new FaceList.faceDat[30];
+  private FaceList.faceDat[] fDat = new FaceList.faceDat[(int)FaceList.fEnum.MAX_NUM];
 
   private int idx_Eye, idx_Mayu;
 

@@ -80,7 +80,7 @@ public class Rule_2 : MonoBehaviour
     //***************************************************************************
     #region Sel_GengaList
 	public void Sel_GengaList(int ggCode) {
-		if(ggCode.Equals(20)) {
+		if(ggCode.Equals(CommDef.Gg.Erase)) {
 			return;
 		}
 		Def_GengaList();
@@ -92,7 +92,7 @@ public class Rule_2 : MonoBehaviour
 		gc.sp.PlayEffect_Gui("gui",4);
 		imgGg[buf].color = col_Sel;
 		goWaku[buf].SetActive(true);
-		gc.mdlc.DoMotionV2(0,true);
+		gc.mdlc.DoMotionV2(CommDef.Mtn.Fst_OK,true);
 	}
     #endregion
 	//***************************************************************************

@@ -363,11 +363,12 @@ public class Rule_3 : MonoBehaviour {
 	//原画が正解かの判定
 	//=================================
 	public void Genga_Progress(int ggCode) {
-		// 20 is ignored and leaves progress unchanged; 0 or 99 means no input and resets progress.
-		if(ggCode.Equals(20)) {						                //(flgOFF)
+		// Erase is ignored and leaves progress unchanged; Def or Empty means no input and resets
+		// progress.
+		if(ggCode.Equals(CommDef.Gg.Erase)) {						                //(flgOFF)
 			return;
 		}
-		if(ggCode.Equals(0)||ggCode.Equals(99)) {	                //(入力なし)
+		if(ggCode.Equals(CommDef.Gg.Def)||ggCode.Equals(CommDef.Gg.Empty)) {	                //(入力なし)
 			gen.Clear_Prog();
 			gL_Idx = 0;
 			return;
@@ -391,7 +392,7 @@ public class Rule_3 : MonoBehaviour {
 			gL_Idx = 0;
 			gc.sp.PlayEffect_Eff("ans",1); 
 			DOVirtual.DelayedCall(0.5f,()=>{
-				gc.mdlc.DoMotionV2(0,true);
+				gc.mdlc.DoMotionV2(CommDef.Mtn.Fst_OK,true);
 			});
 		}
 	}

@@ -20,8 +20,8 @@ public class SaveManager1
         /// <summary>
         /// Four entries, one per sound channel in procSound order.
         /// </summary>
-        public bool[] mute = new bool[4];
-        public int[] vol = new int[4];
+        public bool[] mute = new bool[CommDef.AKbn.SIZE];
+        public int[] vol = new int[CommDef.AKbn.SIZE];
     }
     //#########################################
 
@@ -53,7 +53,7 @@ public class SaveManager1
         }
         else     //SaveData初期化
         {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < CommDef.AKbn.SIZE; i++)
             {
                 svData.mute[i] = false;
             }
@@ -72,7 +72,7 @@ public class SaveManager1
     {
         // VOL_DAT must allocate its own four-element arrays for this loop to work.
         SaveCtrlDef.VOL_DAT vd = new SaveCtrlDef.VOL_DAT();
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < CommDef.AKbn.SIZE; i++)
         {
             vd.mute[i] = svData.mute[i];    //初期値：false
             vd.vol[i] = svData.vol[i];      //初期値：６
@@ -83,7 +83,7 @@ public class SaveManager1
     public void Set_VolDat(SaveCtrlDef.VOL_DAT vd)
     {
         // The caller should call Data_Save afterward to write it to disk.
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < CommDef.AKbn.SIZE; i++)
         {
             svData.mute[i] = vd.mute[i];
             svData.vol[i] = vd.vol[i];

@@ -101,7 +101,7 @@ public class SoundPlay
         };
 
         /* サウンド格納 */
-        eList = new Sound_List[4];
+        eList = new Sound_List[Max_E];
         vList = new Sound_List[Max_V];
         gList = new Sound_List[Max_G];
         Snd = GameObject.Find("SndCtrl").GetComponent<procSound>();
@@ -110,15 +110,15 @@ public class SoundPlay
         tw = new procTween();
 
         /* サウンドファイルを読み込んで格納する */
-        acStorage(2, 4, fList_E, eList);
-        acStorage(3, Max_V, fList_V, vList);
-        acStorage(1, Max_G, fList_G, gList);
+        acStorage(CommDef.AKbn.EFF, Max_E, fList_E, eList);
+        acStorage(CommDef.AKbn.VOI1, Max_V, fList_V, vList);
+        acStorage(CommDef.AKbn.GUI, Max_G, fList_G, gList);
 
         /* デフォのボリューム調整 */
-        Snd.defVolume(0, 0.2f);
-        Snd.defVolume(1, 0.6f);
-        Snd.defVolume(2, 0.6f);
-        Snd.defVolume(3, 0.6f);
+        Snd.defVolume(CommDef.AKbn.BGM, 0.2f);
+        Snd.defVolume(CommDef.AKbn.GUI, 0.6f);
+        Snd.defVolume(CommDef.AKbn.EFF, 0.6f);
+        Snd.defVolume(CommDef.AKbn.VOI1, 0.6f);
     }
 
     /// <summary>
@@ -159,7 +159,7 @@ public class SoundPlay
         // tgt 0 picks at random among the first fileCnt slots; tgt n plays file number n, slot n -
         // 1.
         int tgtCnt = (tgt.Equals(0)) ? UnityEngine.Random.Range(0, fList_E[kbn].fileCnt) : tgt - 1;
-        Snd.PlayEffect(2, eList[kbn].adName[tgtCnt]);
+        Snd.PlayEffect(CommDef.AKbn.EFF, eList[kbn].adName[tgtCnt]);
     }
 
     /* ボイス */
@@ -167,7 +167,7 @@ public class SoundPlay
     {
         int kbn = dicV[strV];
         int tgtCnt = (tgt.Equals(0)) ? UnityEngine.Random.Range(0, fList_V[kbn].fileCnt) : tgt - 1;
-        Snd.PlayEffect(3, vList[kbn].adName[tgtCnt]);
+        Snd.PlayEffect(CommDef.AKbn.VOI1, vList[kbn].adName[tgtCnt]);
     }
 
     ///格納している枚数を取得
@@ -181,7 +181,7 @@ public class SoundPlay
         int kbn = dicG[strG];
         int tgtCnt = (tgt.Equals(0)) ? UnityEngine.Random.Range(0, fList_G[kbn].fileCnt) : tgt - 1;
         // Gui sounds use channel 1, which StopAllSound leaves playing.
-        Snd.PlayEffect(1, gList[kbn].adName[tgtCnt]);
+        Snd.PlayEffect(CommDef.AKbn.GUI, gList[kbn].adName[tgtCnt]);
     }
 
     /* ============ Game系 ============ */
@@ -191,7 +191,7 @@ public class SoundPlay
     public void CyclePlay_Start(ref Tween twn, int adsKbn, string eKbn, float delay)
     {
         // Channel 2 repeats effects; any other value repeats voices.
-        if (adsKbn.Equals(2))
+        if (adsKbn.Equals(CommDef.AKbn.EFF))
         {
             // SetLoops(-1) repeats forever, playing a random clip every delay seconds until
             // CyclePlay_End stops it.

@@ -29,7 +29,7 @@ public class TehataDoll : MonoBehaviour
   /// Indexed [arm, pose]: arm 0 is right, 1 is left; poses 7 on both arms and 8 and 9 on the right
   /// are left without a handler.
   /// </summary>
-  public ArmMoveProc[,] amProc = new ArmMoveProc[2, 10];
+  public ArmMoveProc[,] amProc = new ArmMoveProc[2, CommDef.APose.Num];
   public struct ggCodeProc
   {
     public iFunc2 Cut;
@@ -63,32 +63,32 @@ public class TehataDoll : MonoBehaviour
 
     // アームポーズ初期化
     // 0: 右アーム / 1: 左アーム
-    amProc = new ArmMoveProc[2, 10];
+    amProc = new ArmMoveProc[2, CommDef.APose.Num];
     // The pose index here must match the second argument of svArm.Get_ArmDat and the pose numbers
     // used in Make_GengaList.
-    amProc[0, 0].Cut = Right_Down;
-    amProc[0, 1].Cut = Right_TiltDown;
-    amProc[0, 2].Cut = Right_Side;
-    amProc[0, 3].Cut = Right_TiltUp;
-    amProc[0, 4].Cut = Right_Up;
+    amProc[0, CommDef.APose.Down].Cut = Right_Down;
+    amProc[0, CommDef.APose.D_Side].Cut = Right_TiltDown;
+    amProc[0, CommDef.APose.Side].Cut = Right_Side;
+    amProc[0, CommDef.APose.U_Side].Cut = Right_TiltUp;
+    amProc[0, CommDef.APose.Up].Cut = Right_Up;
     // Cross and Ku move both arms, so they sit under both arm indexes.
-    amProc[0, 5].Cut = LR_Cross;
-    amProc[0, 6].Cut = LR_Ku;
-    amProc[1, 0].Cut = Left_Down;
-    amProc[1, 1].Cut = Left_TiltDown;
-    amProc[1, 2].Cut = Left_Side;
-    amProc[1, 3].Cut = Left_TiltUp;
-    amProc[1, 4].Cut = Left_Up;
-    amProc[1, 5].Cut = LR_Cross;
-    amProc[1, 6].Cut = LR_Ku;
-    amProc[1, 8].Cut = Left_SpTiltDown;
-    amProc[1, 9].Cut = Left_SpPara;
+    amProc[0, CommDef.APose.Cross].Cut = LR_Cross;
+    amProc[0, CommDef.APose.Ku_1].Cut = LR_Ku;
+    amProc[1, CommDef.APose.Down].Cut = Left_Down;
+    amProc[1, CommDef.APose.D_Side].Cut = Left_TiltDown;
+    amProc[1, CommDef.APose.Side].Cut = Left_Side;
+    amProc[1, CommDef.APose.U_Side].Cut = Left_TiltUp;
+    amProc[1, CommDef.APose.Up].Cut = Left_Up;
+    amProc[1, CommDef.APose.Cross].Cut = LR_Cross;
+    amProc[1, CommDef.APose.Ku_1].Cut = LR_Ku;
+    amProc[1, CommDef.APose.D_Nnm].Cut = Left_SpTiltDown;
+    amProc[1, CommDef.APose.Para].Cut = Left_SpPara;
 
     // ゲーム毎の処理
     ggcProc = new ggCodeProc[3];
     // Handlers receive the looked-up code from Judge_Genga once both arms are at rest.
-    ggcProc[0].Cut = gc.main.rm.r2.Sel_GengaList;
-    ggcProc[1].Cut = gc.main.rm.r3.Genga_Progress;
+    ggcProc[CommDef.GgSend.Rule2].Cut = gc.main.rm.r2.Sel_GengaList;
+    ggcProc[CommDef.GgSend.Rule3].Cut = gc.main.rm.r3.Genga_Progress;
 
     // 元画リストの作成
     Make_GengaList();
@@ -126,8 +126,8 @@ public class TehataDoll : MonoBehaviour
   // 初期姿勢に戻す
   public void DoAllDown()
   {
-    amProc[0, 0].Cut();
-    amProc[1, 0].Cut();
+    amProc[0, CommDef.APose.Down].Cut();
+    amProc[1, CommDef.APose.Down].Cut();
   }
 
   private void SetTehata_R(int mode)
@@ -145,7 +145,7 @@ public class TehataDoll : MonoBehaviour
     }
 
     // クロスの場合はクロス処理へ
-    if (mode.Equals(6))
+    if (mode.Equals(CommDef.APose.Ku_1))
     {
       SetTehata_KU_R();
       return;
@@ -170,7 +170,7 @@ public class TehataDoll : MonoBehaviour
         OnPoseEndProc(0);
       });
     // Returning to pose 0 plays sound 2; every other pose plays sound 1.
-    var sound_num = mode.Equals(0) ? 2 : 1;
+    var sound_num = mode.Equals(CommDef.APose.Down) ? 2 : 1;
     gc.sp.PlayEffect_Eff("hata", sound_num);
   }
   
@@ -184,7 +184,7 @@ public class TehataDoll : MonoBehaviour
     {
       return;
     }
-    if (mode.Equals(6))
+    if (mode.Equals(CommDef.APose.Ku_1))
     {
       SetTehata_KU_L();
       return;
@@ -206,14 +206,14 @@ public class TehataDoll : MonoBehaviour
         pDoing_L = false;
         OnPoseEndProc(1);
       });
-    var sound_num = mode.Equals(0) ? 2 : 1;
+    var sound_num = mode.Equals(CommDef.APose.Down) ? 2 : 1;
     gc.sp.PlayEffect_Eff("hata", sound_num);
   }
 
   private void SetTehata_KU_R()
   {
-    List<Quaternion> qut_1 = svArm.Get_ArmDat(0, 6);
-    List<Quaternion> qut_2 = svArm.Get_ArmDat(0, 7);
+    List<Quaternion> qut_1 = svArm.Get_ArmDat(0, CommDef.APose.Ku_1);
+    List<Quaternion> qut_2 = svArm.Get_ArmDat(0, CommDef.APose.Ku_2);
     pDoing_R = true;
     seq_R = DOTween.Sequence();
     seq_R
@@ -235,7 +235,7 @@ public class TehataDoll : MonoBehaviour
       .AppendInterval(thtSpd_Ku)
       .AppendCallback(() =>
       {
-        nowPose_R = 6;
+        nowPose_R = CommDef.APose.Ku_1;
         pDoing_R = false;
         OnPoseEndProc(0);
       });
@@ -243,8 +243,8 @@ public class TehataDoll : MonoBehaviour
   
   private void SetTehata_KU_L()
   {
-    List<Quaternion> qut_1 = svArm.Get_ArmDat(1, 6);
-    List<Quaternion> qut_2 = svArm.Get_ArmDat(1, 7);
+    List<Quaternion> qut_1 = svArm.Get_ArmDat(1, CommDef.APose.Ku_1);
+    List<Quaternion> qut_2 = svArm.Get_ArmDat(1, CommDef.APose.Ku_2);
     pDoing_L = true;
     seq_L = DOTween.Sequence();
     seq_L
@@ -266,7 +266,7 @@ public class TehataDoll : MonoBehaviour
       .AppendInterval(thtSpd_Ku)
       .AppendCallback(() =>
       {
-        nowPose_L = 6;
+        nowPose_L = CommDef.APose.Ku_1;
         pDoing_L = false;
         OnPoseEndProc(1);
       });
@@ -279,7 +279,7 @@ public class TehataDoll : MonoBehaviour
   public void Erase_Signal()
   {
     SetTehata_ER_R();
-    SetTehata_L(0);
+    SetTehata_L(CommDef.APose.Down);
   }
 
   private void SetTehata_ER_R()
@@ -291,9 +291,9 @@ public class TehataDoll : MonoBehaviour
     }
     float et = 0.2f;
     
-    List<Quaternion> qut_1 = svArm.Get_ArmDat(0, 4);
-    List<Quaternion> qut_2 = svArm.Get_ArmDat(0, 2);
-    List<Quaternion> qut_3 = svArm.Get_ArmDat(0, 0);
+    List<Quaternion> qut_1 = svArm.Get_ArmDat(0, CommDef.APose.Up);
+    List<Quaternion> qut_2 = svArm.Get_ArmDat(0, CommDef.APose.Side);
+    List<Quaternion> qut_3 = svArm.Get_ArmDat(0, CommDef.APose.Down);
     pDoing_R = true;
     seq_R = DOTween.Sequence();
     seq_R
@@ -330,9 +330,9 @@ public class TehataDoll : MonoBehaviour
       .AppendInterval(thtSpd_Er)
       .AppendCallback(() =>
       {
-        // 10 is not a real arm pose; it exists only so the erase signal maps to its own code in
+        // Erase is not a real arm pose; it exists only so the erase signal maps to its own code in
         // dicGg.
-        nowPose_R = 10;
+        nowPose_R = CommDef.APoseAdd.Erase;
         pDoing_R = false;
         OnPoseEndProc(0);
       });
@@ -370,8 +370,8 @@ public class TehataDoll : MonoBehaviour
 
   private void Init_PoseDat()
   {
-    nowPose_R = 0;
-    nowPose_L = 0;
+    nowPose_R = CommDef.APose.Down;
+    nowPose_L = CommDef.APose.Down;
     pDoing_R = false;
     pDoing_L = false;
   }
@@ -380,98 +380,98 @@ public class TehataDoll : MonoBehaviour
   {
     // Keys are "right-left"; Add throws on a duplicate key, so every pair must be unique.
     dicGg = new Dictionary<string, int>();
-    dicGg.Add(Make_ListKey(0, 0), CommDef.Gg.Def);
-    dicGg.Add(Make_ListKey(2, 2), CommDef.Gg.No1);
-    dicGg.Add(Make_ListKey(4, 0), CommDef.Gg.No2);
-    dicGg.Add(Make_ListKey(0, 4), CommDef.Gg.No2R);
-    dicGg.Add(Make_ListKey(1, 3), CommDef.Gg.No3);
-    dicGg.Add(Make_ListKey(3, 1), CommDef.Gg.No4);
-    dicGg.Add(Make_ListKey(5, 5), CommDef.Gg.No5);
-    dicGg.Add(Make_ListKey(2, 9), CommDef.Gg.No6);
-    dicGg.Add(Make_ListKey(4, 2), CommDef.Gg.No7);
-    dicGg.Add(Make_ListKey(2, 0), CommDef.Gg.No8);
-    dicGg.Add(Make_ListKey(2, 8), CommDef.Gg.No9);
-    dicGg.Add(Make_ListKey(3, 3), CommDef.Gg.No10);
-    dicGg.Add(Make_ListKey(6, 6), CommDef.Gg.No11);
-    dicGg.Add(Make_ListKey(4, 4), CommDef.Gg.No12);
-    dicGg.Add(Make_ListKey(0, 3), CommDef.Gg.No13);
-    dicGg.Add(Make_ListKey(3, 0), CommDef.Gg.No14);
-    dicGg.Add(Make_ListKey(10, 0), CommDef.Gg.Erase);
+    dicGg.Add(Make_ListKey(CommDef.APose.Down, CommDef.APose.Down), CommDef.Gg.Def);
+    dicGg.Add(Make_ListKey(CommDef.APose.Side, CommDef.APose.Side), CommDef.Gg.No1);
+    dicGg.Add(Make_ListKey(CommDef.APose.Up, CommDef.APose.Down), CommDef.Gg.No2);
+    dicGg.Add(Make_ListKey(CommDef.APose.Down, CommDef.APose.Up), CommDef.Gg.No2R);
+    dicGg.Add(Make_ListKey(CommDef.APose.D_Side, CommDef.APose.U_Side), CommDef.Gg.No3);
+    dicGg.Add(Make_ListKey(CommDef.APose.U_Side, CommDef.APose.D_Side), CommDef.Gg.No4);
+    dicGg.Add(Make_ListKey(CommDef.APose.Cross, CommDef.APose.Cross), CommDef.Gg.No5);
+    dicGg.Add(Make_ListKey(CommDef.APose.Side, CommDef.APose.Para), CommDef.Gg.No6);
+    dicGg.Add(Make_ListKey(CommDef.APose.Up, CommDef.APose.Side), CommDef.Gg.No7);
+    dicGg.Add(Make_ListKey(CommDef.APose.Side, CommDef.APose.Down), CommDef.Gg.No8);
+    dicGg.Add(Make_ListKey(CommDef.APose.Side, CommDef.APose.D_Nnm), CommDef.Gg.No9);
+    dicGg.Add(Make_ListKey(CommDef.APose.U_Side, CommDef.APose.U_Side), CommDef.Gg.No10);
+    dicGg.Add(Make_ListKey(CommDef.APose.Ku_1, CommDef.APose.Ku_1), CommDef.Gg.No11);
+    dicGg.Add(Make_ListKey(CommDef.APose.Up, CommDef.APose.Up), CommDef.Gg.No12);
+    dicGg.Add(Make_ListKey(CommDef.APose.Down, CommDef.APose.U_Side), CommDef.Gg.No13);
+    dicGg.Add(Make_ListKey(CommDef.APose.U_Side, CommDef.APose.Down), CommDef.Gg.No14);
+    dicGg.Add(Make_ListKey(CommDef.APoseAdd.Erase, CommDef.APose.Down), CommDef.Gg.Erase);
   }
 
   #region アームポーズ処理
   // 0
   private void Left_Down ()
   {
-    SetTehata_L(0);
+    SetTehata_L(CommDef.APose.Down);
   }
   // 1
   private void Left_TiltDown()
   {
-    SetTehata_L(1);
+    SetTehata_L(CommDef.APose.D_Side);
   }
   // 2
   private void Left_Side ()
   {
-    SetTehata_L(2);
+    SetTehata_L(CommDef.APose.Side);
   }
   // 3
   private void Left_TiltUp()
   {
-    SetTehata_L(3);
+    SetTehata_L(CommDef.APose.U_Side);
   }
   // 4
   private void Left_Up()
   {
-    SetTehata_L(4);
+    SetTehata_L(CommDef.APose.Up);
   }
   // 8
   private void Left_SpTiltDown()
   {
-    SetTehata_L(8);
+    SetTehata_L(CommDef.APose.D_Nnm);
   }
   // 9
   private void Left_SpPara()
   {
-    SetTehata_L(9);
+    SetTehata_L(CommDef.APose.Para);
   }
 
   // 0
   private void Right_Down()
   {
-    SetTehata_R(0);
+    SetTehata_R(CommDef.APose.Down);
   }
   // 1
   private void Right_TiltDown()
   {
-    SetTehata_R(1);
+    SetTehata_R(CommDef.APose.D_Side);
   }
   // 2
   private void Right_Side()
   {
-    SetTehata_R(2);
+    SetTehata_R(CommDef.APose.Side);
   }
   // 3
   private void Right_TiltUp()
   {
-    SetTehata_R(3);
+    SetTehata_R(CommDef.APose.U_Side);
   }
   // 4
   private void Right_Up()
   {
-    SetTehata_R(4);
+    SetTehata_R(CommDef.APose.Up);
   }
   // 5 & 5
   private void LR_Cross()
   {
-    SetTehata_R(5);
-    SetTehata_L(5);
+    SetTehata_R(CommDef.APose.Cross);
+    SetTehata_L(CommDef.APose.Cross);
   }
   // 6 & 6
   private void LR_Ku()
   {
-    SetTehata_R(6);
-    SetTehata_L(6);
+    SetTehata_R(CommDef.APose.Ku_1);
+    SetTehata_L(CommDef.APose.Ku_1);
   }
   #endregion
 }

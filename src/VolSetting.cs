@@ -75,9 +75,9 @@ public class VolSetting : MonoBehaviour
   {
     // Panel order and sound order differ: panel 1 and 2 map to sound channels 2 and 1; 0 and 3
     // keep their index.
-    int gIdx = (idx.Equals(0)) ? 0 :
-               (idx.Equals(1)) ? 2 :
-               (idx.Equals(2)) ? 1 : 3;
+    int gIdx = (idx.Equals(0)) ? CommDef.AKbn.BGM :
+               (idx.Equals(1)) ? CommDef.AKbn.EFF :
+               (idx.Equals(2)) ? CommDef.AKbn.GUI : CommDef.AKbn.VOI1;
     // Slider step 6 gives volume 0.6; mute forces 0 but keeps the stored step.
     float sVol = (!volDat.mute[idx]) ? volDat.vol[idx] * 0.1f : 0;
     gc.sp.Snd.defVolume(gIdx, sVol);

@@ -64,7 +64,7 @@ public class homeCtrl : MonoBehaviour
 			for (int i = 0; i < hSub.Length; i++)
 			{
                 // Only the top sub screen stays visible on a default display.
-                bool b = i.Equals(0);
+                bool b = i.Equals(hs.Top);
                 hSub[i].Disp(b);
 			}
         }
@@ -100,11 +100,11 @@ public class homeCtrl : MonoBehaviour
         switch (kbn)
         {
             /* Ｔｏｐ画面からのボタン処理 */
-            case 0: OnTopBtn(idx); break;
+            case hs.Top: OnTopBtn(idx); break;
             /* Ｇａｍｅ画面からのボタン処理 */
-            case 1: OnGameBtn(idx); break;
+            case hs.Game: OnGameBtn(idx); break;
             /* ルール画面からのボタン処理 */
-            case 2: OnRuleBtn(idx); break;
+            case hs.Rule: OnRuleBtn(idx); break;
         }
     }
 
@@ -122,7 +122,7 @@ public class homeCtrl : MonoBehaviour
 		Seq.AppendInterval(0.3f);
 		Seq.AppendCallback(()=>{
 			Disp_Title(1, true);
-			hSub[0].Disp(false);
+			hSub[hs.Top].Disp(false);
 		});		
 		// This 0.5 second wait matches TMove_Delay so the sub screen appears after the title has
 		// finished moving.
@@ -147,7 +147,7 @@ public class homeCtrl : MonoBehaviour
 		Seq.AppendCallback(()=>{
 			// Buttons are reset before the top screen reappears so none keep their focused look.
 			Def_Button();
-			hSub[0].Disp(true);
+			hSub[hs.Top].Disp(true);
 		});	
 	}
     /* ゲーム画面詳細表示 */

@@ -119,39 +119,39 @@ public class mdlCtrl : MonoBehaviour
 
   private void Set_MotionDefine()
   {
-    rDef = new ReactionDef[6];
+    rDef = new ReactionDef[CommDef.Mtn.Size];
     
-    for (int i = 0; i < 6; i++)
+    for (int i = 0; i < CommDef.Mtn.Size; i++)
     {
       rDef[i].Srf = new int[2];
       rDef[i].Trig = new string[2];
     }
 
-    int w = 0;
+    int w = CommDef.Mtn.Fst_OK;
     rDef[w].Srf[0] = 1;
     rDef[w].Trig[0] = "trig_FOK";
 
-    w = 1;
+    w = CommDef.Mtn.Qst_St;
     rDef[w].Srf[0] = 3;
     rDef[w].Trig[0] = "trig_QST";
 
-    w = 2;
+    w = CommDef.Mtn.Res_Ans;
     rDef[w].Srf[0] = 4;
     rDef[w].Srf[1] = 5;
     rDef[w].Trig[0] = "trig_OK";
     rDef[w].Trig[1] = "trig_NG";
 
-    w = 3;
+    w = CommDef.Mtn.Res_End;
     rDef[w].Srf[0] = 6;
     rDef[w].Srf[1] = 7;
     rDef[w].Trig[0] = "trig_ROK";
     rDef[w].Trig[1] = "trig_RNG";
 
-    w = 4;
+    w = CommDef.Mtn.Ng_1;
     rDef[w].Srf[1] = 8;
     rDef[w].Trig[1] = "trig_NGW";
 
-    w = 5;
+    w = CommDef.Mtn.Ng_2;
     rDef[w].Srf[1] = 9;
     rDef[w].Trig[1] = "trig_NGW";
   }

@@ -66,18 +66,18 @@ public class menuCtrl : MonoBehaviour
         // Uses the state before the menu opened, because opening the menu can itself change the
         // game state.
         int gameStateKbn = gc.GetGameStateMae();
-        bool b = (gameStateKbn).Equals(0);
+        bool b = (gameStateKbn).Equals(CommDef.Gstat.Home);
         // No home button is shown when already coming from the home screen.
         gui.btns[0].SetActive((!b));    //ホーム画面に戻る
 
-        b = (gameStateKbn).Equals(1);
+        b = (gameStateKbn).Equals(CommDef.Gstat.Play);
         gui.btns[1].SetActive(b);       //リスタート
 
         // Once a game in state 1 has ended, only home and restart stay available.
-        b = ((gameStateKbn).Equals(1) && gc.ChkGameEnd()) ? false : true;
+        b = ((gameStateKbn).Equals(CommDef.Gstat.Play) && gc.ChkGameEnd()) ? false : true;
         gui.btns[2].SetActive(b);       //戻る
 
-        b = ((gameStateKbn).Equals(1) && gc.ChkGameEnd()) ? false : true;
+        b = ((gameStateKbn).Equals(CommDef.Gstat.Play) && gc.ChkGameEnd()) ? false : true;
         gui.btns[3].SetActive(b);       //音量設定
 
     }

@@ -7,12 +7,12 @@ public class procSound : MonoBehaviour
     const string SNDFLD_BASE = "sound/";          //ファルダ根っこ
 
     [SerializeField]
-    public AudioSource[] Ads = new AudioSource[4];
+    public AudioSource[] Ads = new AudioSource[CommDef.AKbn.SIZE];
 
     private string playingBgm;
     string[] fld = { "sound/bgm/", "sound/gui/", "sound/effect/", "sound/voice/" };
-    float[] defVol = new float[4];
-    Tweener[] twnFade = new Tweener[4];
+    float[] defVol = new float[CommDef.AKbn.SIZE];
+    Tweener[] twnFade = new Tweener[CommDef.AKbn.SIZE];
 
     //最初のＩｎｉｔ
     public void InitData()
@@ -20,10 +20,10 @@ public class procSound : MonoBehaviour
         playingBgm = "";
         // Channel 0 is the looping BGM; 1 to 3 are one-shot channels for gui, effect and voice,
         // matching fld.
-        Ads[0].loop = true;     //BGM
-        Ads[1].loop = false;    //SE
-        Ads[2].loop = false;    //SE
-        Ads[3].loop = false;    //SE
+        Ads[CommDef.AKbn.BGM].loop = true;     //BGM
+        Ads[CommDef.AKbn.GUI].loop = false;    //SE
+        Ads[CommDef.AKbn.EFF].loop = false;    //SE
+        Ads[CommDef.AKbn.VOI1].loop = false;    //SE
     }
 
     ///////////サウンドの基底部分/////////////
@@ -79,16 +79,16 @@ public class procSound : MonoBehaviour
         if (!Ads[kbn].isPlaying) return;
         Ads[kbn].Stop();
         // Clearing the name lets the same track be started again by PlayBgm.
-        if (kbn.Equals(0)) playingBgm = "";
+        if (kbn.Equals(CommDef.AKbn.BGM)) playingBgm = "";
     }
 
     /* ＧＵＩ以外の音のストップ */
     public void StopAllSound()
     {
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < CommDef.AKbn.SIZE; i++)
         {
             // Channel 1 holds gui sounds, which keep playing.
-            if (i.Equals(1)) continue;
+            if (i.Equals(CommDef.AKbn.GUI)) continue;
             StopSound(i);
         }
     }
@@ -124,13 +124,13 @@ public class procSound : MonoBehaviour
         if (fname.Equals(playingBgm)) return;
 
         // Same-name requests return earlier, so a repeat never restarts the track.
-        StopSound(0);
-        Ads[0].clip = GetAudioClip(0, fname);
-        Ads[0].Play();
+        StopSound(CommDef.AKbn.BGM);
+        Ads[CommDef.AKbn.BGM].clip = GetAudioClip(CommDef.AKbn.BGM, fname);
+        Ads[CommDef.AKbn.BGM].Play();
         // Volume is zeroed after Play so the new track fades in; with FadeDelay 0 it jumps
         // straight to the default.
-        Ads[0].volume = 0f;
-        Fading(0, defVol[0], FadeDelay);
+        Ads[CommDef.AKbn.BGM].volume = 0f;
+        Fading(CommDef.AKbn.BGM, defVol[CommDef.AKbn.BGM], FadeDelay);
         playingBgm = fname;
     }
 

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 public class svmJsk {
   [System.Serializable]
   public class SaveData {
-    public int[] jsk = new int[5];
+    public int[] jsk = new int[MODE_MAX];
   }
   const string filePath = "Jisseki.bytes";
   const int MODE_MAX = 5;
